@@ -50,6 +50,16 @@ namespace UDiskAgent
         [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
         [DispId(0xe7)]
         public virtual extern void DownAllLink2([In] [MarshalAs(UnmanagedType.BStr)] string UrlList);
+        public virtual extern event IUDiskAgentObjEvents_OnActivateEventHandler OnActivate;
+        public virtual extern event IUDiskAgentObjEvents_OnClickEventHandler OnClick;
+        public virtual extern event IUDiskAgentObjEvents_OnCreateEventHandler OnCreate;
+        public virtual extern event IUDiskAgentObjEvents_OnDblClickEventHandler OnDblClick;
+        public virtual extern event IUDiskAgentObjEvents_OnDeactivateEventHandler OnDeactivate;
+        public virtual extern event IUDiskAgentObjEvents_OnDestroyEventHandler OnDestroy;
+        public virtual extern event IUDiskAgentObjEvents_OnKeyPressEventHandler OnKeyPress;
+        public virtual extern event IUDiskAgentObjEvents_OnMouseEnterEventHandler OnMouseEnter;
+        public virtual extern event IUDiskAgentObjEvents_OnMouseLeaveEventHandler OnMouseLeave;
+        public virtual extern event IUDiskAgentObjEvents_OnPaintEventHandler OnPaint;
     }
 
     /// <summary>

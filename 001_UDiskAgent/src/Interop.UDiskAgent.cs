@@ -230,6 +230,38 @@ namespace UDiskAgent
     }
 
     /// <summary>
+    /// Events of the component for managed callers; the runtime hands each subscription on the
+    /// component to IUDiskAgentObjEvents_EventProvider.
+    /// </summary>
+    [System.Runtime.InteropServices.ComEventInterface(typeof(UDiskAgent.IUDiskAgentObjEvents), typeof(UDiskAgent.IUDiskAgentObjEvents_EventProvider))]
+    [System.Runtime.InteropServices.TypeLibType((short)16)]
+    [System.Runtime.InteropServices.ComVisible(false)]
+    public interface IUDiskAgentObjEvents_Event
+    {
+        event UDiskAgent.IUDiskAgentObjEvents_OnActivateEventHandler OnActivate;
+        event UDiskAgent.IUDiskAgentObjEvents_OnClickEventHandler OnClick;
+        event UDiskAgent.IUDiskAgentObjEvents_OnCreateEventHandler OnCreate;
+        event UDiskAgent.IUDiskAgentObjEvents_OnDblClickEventHandler OnDblClick;
+        event UDiskAgent.IUDiskAgentObjEvents_OnDeactivateEventHandler OnDeactivate;
+        event UDiskAgent.IUDiskAgentObjEvents_OnDestroyEventHandler OnDestroy;
+        event UDiskAgent.IUDiskAgentObjEvents_OnKeyPressEventHandler OnKeyPress;
+        event UDiskAgent.IUDiskAgentObjEvents_OnMouseEnterEventHandler OnMouseEnter;
+        event UDiskAgent.IUDiskAgentObjEvents_OnMouseLeaveEventHandler OnMouseLeave;
+        event UDiskAgent.IUDiskAgentObjEvents_OnPaintEventHandler OnPaint;
+    }
+
+    /// <summary>
+    /// The interface callers create the component through: new UDiskAgentObj() makes a
+    /// UDiskAgentObjClass.
+    /// </summary>
+    [System.Runtime.InteropServices.ComImport]
+    [System.Runtime.InteropServices.Guid("9276917D-9181-4AEA-A5A3-826C596A8083")]
+    [System.Runtime.InteropServices.CoClass(typeof(UDiskAgent.UDiskAgentObjClass))]
+    public interface UDiskAgentObj : UDiskAgent.IUDiskAgentObj, UDiskAgent.IUDiskAgentObjEvents_Event
+    {
+    }
+
+    /// <summary>
     /// Handler delegates are hidden from COM; they exist only for managed subscribers and match the
     /// sink methods one for one.
     /// </summary>
