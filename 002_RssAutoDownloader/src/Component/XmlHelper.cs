@@ -36,7 +36,7 @@ namespace RssAutoDownloader.Component
         }
         #endregion
         #region 取特性值
-        public static string GetAttributeList(string path, string attribute)
+        public static string[] GetAttributeList(string path, string attribute)
         {
             XmlDocument xDoc = new XmlDocument();
             xDoc.XmlResolver = null;
@@ -48,10 +48,10 @@ namespace RssAutoDownloader.Component
             string[] value = new string[nodeCount];
             for (int i = 0; i < nodeCount; i++)
             {
-                string strTemp = attribute.Equals("") ? xNode[i].InnerText : xNode[i].Attributes[i].Value;
+                string strTemp = attribute.Equals("") ? xNode[i].InnerText : xNode[i].Attributes[attribute].Value;
                 value[i] = strTemp;
             }
-            return xNode[1].Value;
+            return value;
         }
         #endregion
 
