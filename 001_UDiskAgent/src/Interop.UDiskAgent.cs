@@ -234,7 +234,7 @@ namespace UDiskAgent
     /// component to IUDiskAgentObjEvents_EventProvider.
     /// </summary>
     [System.Runtime.InteropServices.ComEventInterface(typeof(UDiskAgent.IUDiskAgentObjEvents), typeof(UDiskAgent.IUDiskAgentObjEvents_EventProvider))]
-    [System.Runtime.InteropServices.TypeLibType((short)16)]
+    [System.Runtime.InteropServices.TypeLibType(System.Runtime.InteropServices.TypeLibTypeFlags.FHidden)]
     [System.Runtime.InteropServices.ComVisible(false)]
     public interface IUDiskAgentObjEvents_Event
     {
