@@ -79,20 +79,30 @@ public class ProgramListOPTests : IDisposable
 
         WriteList("gone", server.Root + "gone.html", "normal", Titles, Links, "", "");
         Assert.Equal(-1, ProgramListOP.update("gone", "A"));
+
+        // A title offset of -1 stores all titles but the last, and a second run finds them stored.
+        // The show's name holds an apostrophe.
+        string other = WriteList("other", server.Root + "a.html", "normal", Titles, Links, "", "");
+        XmlHelper.Update(other, "//filter3", "", "-1|0");
+        XmlHelper.Update(other, "//case", "name", "X's");
+        Assert.Equal(2, ProgramListOP.update("other", "X's"));
+        Assert.Equal(0, ProgramListOP.update("other", "X's"));
+        Assert.Equal(2, ProgramListOP.getLastestId(other, "X's", "local"));
+        Assert.Equal("X", XmlHelper.Read(other, "//episode[@id=2]/name", ""));
     }
 
     [Theory]
-    [InlineData("2", 2)]
-    [InlineData("", 1)]
-    [InlineData("(?<=<i>)\\d+", 3)]
-    public void UpdateReadsEveryPageOfAPagedAddress(string filter4, int pages)
+    [InlineData("2", 2, ".html")]
+    [InlineData("", 1, ".html")]
+    [InlineData("(?<=<i>)\\d+", 3, "")]
+    public void UpdateReadsEveryPageOfAPagedAddress(string filter4, int pages, string suffix)
     {
         // Only page 1 declares its encoding; the later pages are read with it. Page 2 ends a
         // link that page 1 begins, so the pages must be joined before filtering.
-        server.Add("p1.html", "text/html", Gb2312("<meta charset=\"gb2312\"><i>2</i><i>3</i><b>第1集</b><a href=\"l1\"><a href=\""));
-        server.Add("p2.html", "text/html", Gb2312("l2\"><b>第2集</b>"));
-        server.Add("p3.html", "text/html", Gb2312("<a href=\"l3\"><b>第3集</b>"));
-        string path = WriteList("list", server.Root + "p(*).html", "normal", Titles, Links, filter4, "");
+        server.Add("p1" + suffix, "text/html", Gb2312("<meta charset=\"gb2312\"><i>2</i><i>3</i><b>第1集</b><a href=\"l1\"><a href=\""));
+        server.Add("p2" + suffix, "text/html", Gb2312("l2\"><b>第2集</b>"));
+        server.Add("p3" + suffix, "text/html", Gb2312("<a href=\"l3\"><b>第3集</b>"));
+        string path = WriteList("list", server.Root + "p(*)" + suffix, "normal", Titles, Links, filter4, "");
 
         Assert.Equal(pages, ProgramListOP.update("list", "A"));
         Assert.Equal(new[] { "1 未查看 第1集 http://dl/l1.torrent", "2 未查看 第2集 http://dl/l2.torrent", "3 未查看 第3集 http://dl/l3.torrent" }.Take(pages), Episodes(path));

@@ -10,6 +10,15 @@ namespace RssAutoDownloader.CoreClass
     /// </summary>
     class ProgramListOP
     {
+        /// <summary>
+        /// The show's name as an XPath literal. A literal can't hold the quote that encloses it,
+        /// so a name with an apostrophe is joined from parts with concat().
+        /// </summary>
+        static string nameLiteral(string bangumi)
+        {
+            return bangumi.Contains("'") ? "concat('" + bangumi.Replace("'", "', \"'\", '") + "')" : "'" + bangumi + "'";
+        }
+
         //直接调取修改指定节点
         public static void modify(string path, string bangumielement, string value)
         {
@@ -30,12 +39,12 @@ namespace RssAutoDownloader.CoreClass
             doc.Load(path);
             if (type.Equals("local"))
             {
-                XmlNodeList list = doc.SelectNodes("/anypush/ProgramList/case[@name='" + bangumi + "']/update/episode/@id");
+                XmlNodeList list = doc.SelectNodes("/anypush/ProgramList/case[@name=" + nameLiteral(bangumi) + "]/update/episode/@id");
                 return list.Count;
             }
-            XmlNode url = doc.SelectSingleNode("/anypush/ProgramList/case[@name='" + bangumi + "']/url");
-            XmlNode filter1 = doc.SelectSingleNode("/anypush/ProgramList/case[@name='" + bangumi + "']/filter1");
-            XmlNode getcodetype = doc.SelectSingleNode("/anypush/ProgramList/case[@name='" + bangumi + "']/getcodetype");
+            XmlNode url = doc.SelectSingleNode("/anypush/ProgramList/case[@name=" + nameLiteral(bangumi) + "]/url");
+            XmlNode filter1 = doc.SelectSingleNode("/anypush/ProgramList/case[@name=" + nameLiteral(bangumi) + "]/filter1");
+            XmlNode getcodetype = doc.SelectSingleNode("/anypush/ProgramList/case[@name=" + nameLiteral(bangumi) + "]/getcodetype");
            
             if (getcodetype.InnerText.ToLower().Equals("normal"))
             {
@@ -60,14 +69,14 @@ namespace RssAutoDownloader.CoreClass
             setuptem.Load(path);
             string code = "";
             int updatetimes = 0;
-            XmlNode url = setuptem.SelectSingleNode("/anypush/ProgramList/case[@name='" + bangumi + "']/url");
-            XmlNode filter1 = setuptem.SelectSingleNode("/anypush/ProgramList/case[@name='" + bangumi + "']/filter1");
-            XmlNode filter2 = setuptem.SelectSingleNode("/anypush/ProgramList/case[@name='" + bangumi + "']/filter2");
-            XmlNode filter3 = setuptem.SelectSingleNode("/anypush/ProgramList/case[@name='" + bangumi + "']/filter3");
-            XmlNode getcodetype = setuptem.SelectSingleNode("/anypush/ProgramList/case[@name='" + bangumi + "']/getcodetype");//选择方式
-            XmlNodeList ids = setuptem.SelectNodes("/anypush/ProgramList/case[@name='" + bangumi + "']/update/episode/@id");
-            XmlNode urlprefix = setuptem.SelectSingleNode("/anypush/ProgramList/case[@name='" + bangumi + "']/urlprefix");//带公共部分的链接前段添加
-            XmlNode urlsuffix = setuptem.SelectSingleNode("/anypush/ProgramList/case[@name='" + bangumi + "']/urlsuffix");//带公共部分的链接后段添加
+            XmlNode url = setuptem.SelectSingleNode("/anypush/ProgramList/case[@name=" + nameLiteral(bangumi) + "]/url");
+            XmlNode filter1 = setuptem.SelectSingleNode("/anypush/ProgramList/case[@name=" + nameLiteral(bangumi) + "]/filter1");
+            XmlNode filter2 = setuptem.SelectSingleNode("/anypush/ProgramList/case[@name=" + nameLiteral(bangumi) + "]/filter2");
+            XmlNode filter3 = setuptem.SelectSingleNode("/anypush/ProgramList/case[@name=" + nameLiteral(bangumi) + "]/filter3");
+            XmlNode getcodetype = setuptem.SelectSingleNode("/anypush/ProgramList/case[@name=" + nameLiteral(bangumi) + "]/getcodetype");//选择方式
+            XmlNodeList ids = setuptem.SelectNodes("/anypush/ProgramList/case[@name=" + nameLiteral(bangumi) + "]/update/episode/@id");
+            XmlNode urlprefix = setuptem.SelectSingleNode("/anypush/ProgramList/case[@name=" + nameLiteral(bangumi) + "]/urlprefix");//带公共部分的链接前段添加
+            XmlNode urlsuffix = setuptem.SelectSingleNode("/anypush/ProgramList/case[@name=" + nameLiteral(bangumi) + "]/urlsuffix");//带公共部分的链接后段添加
 
             string[] filter1s = new string[] { };
             string[] filter2s = new string[] { };
@@ -77,13 +86,13 @@ namespace RssAutoDownloader.CoreClass
                 // A URL holding "(*)" is a paged address. Page numbers are put in place of the
                 // marker, starting at 1, and the text of every page is appended into one string
                 // before filtering.
-                string[] nextpages = url.InnerText.Split(new string[] { "(*)" }, StringSplitOptions.RemoveEmptyEntries);
+                string[] nextpages = url.InnerText.Split(new string[] { "(*)" }, StringSplitOptions.None);
                 if (nextpages.Length == 2)
                 {
                     // The encoding is detected once, from page 1, and reused for every later page.
                     string encoding = Component.GetWebPageSourceNormal.getEncoding(nextpages[0] + "1" + nextpages[1]);
                     code = Component.GetWebPageSourceNormal.getCode(nextpages[0] + "1" + nextpages[1],encoding);
-                    XmlNode pagenumberfilter= setuptem.SelectSingleNode("/anypush/ProgramList/case[@name='" + bangumi + "']/filter4");
+                    XmlNode pagenumberfilter= setuptem.SelectSingleNode("/anypush/ProgramList/case[@name=" + nameLiteral(bangumi) + "]/filter4");
                     Double testint;
                     Int32 pages;
                     // filter4 gives the page count. It can be a number, empty (one page), or a
@@ -183,18 +192,18 @@ namespace RssAutoDownloader.CoreClass
             try
             {
 
-                XmlNodeList names = setuptem.SelectNodes("/anypush/ProgramList/case[@name='" + bangumi + "']/update/episode/name");
+                XmlNodeList names = setuptem.SelectNodes("/anypush/ProgramList/case[@name=" + nameLiteral(bangumi) + "]/update/episode/name");
                 // pos[0] is the title offset and pos[1] the link offset. firstposi clamps the
                 // offset at zero, while position is its absolute value, so "-2" and "2" both skip
-                // two titles in the loop bound and in the duplicate check, but only "2" shifts the
-                // title that is stored. A filter3 with no "|" makes pos[1] throw inside the try.
+                // two titles in the loop bound, but only "2" shifts the title that is checked and
+                // stored. A filter3 with no "|" makes pos[1] throw inside the try.
                 int firstposi = Convert.ToInt32(pos[0]) <= 0 ? 0 : Convert.ToInt32(pos[0]), position = Convert.ToInt32(pos[0].Replace("-", ""));
                 for (int i = 1; i <= filter1s.Length - position; i++)//filter1的长度为filter(pos[0])偏移后要读取到集数的数量
                 {
                     bool exists = false;
                     foreach (XmlNode name in names)
                     {
-                        if (name.InnerText.Equals(filter1s[i - 1 + position]))
+                        if (name.InnerText.Equals(filter1s[i - 1 + firstposi]))
                         {
                             exists = true;
                             break;
@@ -207,26 +216,26 @@ namespace RssAutoDownloader.CoreClass
                          // An empty result means episode id i is free, so the new episode takes id
                          // i. Otherwise it takes the current largest id plus one, so an existing
                          // id is never reused.
-                         string temp = Component.XmlHelper.Read(path, "/anypush/ProgramList/case[@name='" + bangumi + "']/update/episode[@id=" + i + "]", "");
+                         string temp = Component.XmlHelper.Read(path, "/anypush/ProgramList/case[@name=" + nameLiteral(bangumi) + "]/update/episode[@id=" + i + "]", "");
                         if (temp.Equals(""))//查找的那一集节点不存在的即不存在，进入。
                         {
 
-                            Component.XmlHelper.Insert(path, "/anypush/ProgramList/case[@name='" + bangumi + "']/update", "episode", "id", i.ToString());
-                            Component.XmlHelper.Insert(path, "/anypush/ProgramList/case[@name='" + bangumi + "']/update/episode[@id=" + i + "]", "status", "", "未查看");//对各节点添加数据
-                            Component.XmlHelper.Insert(path, "/anypush/ProgramList/case[@name='" + bangumi + "']/update/episode[@id=" + i + "]", "name", "", filter1s[i - 1 + firstposi]);
+                            Component.XmlHelper.Insert(path, "/anypush/ProgramList/case[@name=" + nameLiteral(bangumi) + "]/update", "episode", "id", i.ToString());
+                            Component.XmlHelper.Insert(path, "/anypush/ProgramList/case[@name=" + nameLiteral(bangumi) + "]/update/episode[@id=" + i + "]", "status", "", "未查看");//对各节点添加数据
+                            Component.XmlHelper.Insert(path, "/anypush/ProgramList/case[@name=" + nameLiteral(bangumi) + "]/update/episode[@id=" + i + "]", "name", "", filter1s[i - 1 + firstposi]);
                             // The link is taken with its own offset pos[1], which lets the title
                             // and link lists be lined up when their counts differ.
-                            Component.XmlHelper.Insert(path, "/anypush/ProgramList/case[@name='" + bangumi + "']/update/episode[@id=" + i + "]", "link", "", urlprefix.InnerText + filter2s[(i - 1 + Convert.ToInt32(pos[1]))] + urlsuffix.InnerText);//添加址前缀
-                            Component.XmlHelper.Insert(path, "/anypush/ProgramList/case[@name='" + bangumi + "']/update/episode[@id=" + i + "]", "date", "", datetem);
+                            Component.XmlHelper.Insert(path, "/anypush/ProgramList/case[@name=" + nameLiteral(bangumi) + "]/update/episode[@id=" + i + "]", "link", "", urlprefix.InnerText + filter2s[(i - 1 + Convert.ToInt32(pos[1]))] + urlsuffix.InnerText);//添加址前缀
+                            Component.XmlHelper.Insert(path, "/anypush/ProgramList/case[@name=" + nameLiteral(bangumi) + "]/update/episode[@id=" + i + "]", "date", "", datetem);
                         }
                         else
                         {
                             int id = returnMaxid(xmlname, bangumi);
-                            Component.XmlHelper.Insert(path, "/anypush/ProgramList/case[@name='" + bangumi + "']/update", "episode", "id", (id + 1).ToString());
-                            Component.XmlHelper.Insert(path, "/anypush/ProgramList/case[@name='" + bangumi + "']/update/episode[@id=" + (id + 1) + "]", "status", "", "未查看");//对各节点添加数据
-                            Component.XmlHelper.Insert(path, "/anypush/ProgramList/case[@name='" + bangumi + "']/update/episode[@id=" + (id + 1) + "]", "name", "", filter1s[i - 1 + firstposi]);
-                            Component.XmlHelper.Insert(path, "/anypush/ProgramList/case[@name='" + bangumi + "']/update/episode[@id=" + (id + 1) + "]", "link", "", urlprefix.InnerText + filter2s[(i - 1 + Convert.ToInt32(pos[1]))] + urlsuffix.InnerText);//添加址前缀
-                            Component.XmlHelper.Insert(path, "/anypush/ProgramList/case[@name='" + bangumi + "']/update/episode[@id=" + (id + 1) + "]", "date", "", datetem);
+                            Component.XmlHelper.Insert(path, "/anypush/ProgramList/case[@name=" + nameLiteral(bangumi) + "]/update", "episode", "id", (id + 1).ToString());
+                            Component.XmlHelper.Insert(path, "/anypush/ProgramList/case[@name=" + nameLiteral(bangumi) + "]/update/episode[@id=" + (id + 1) + "]", "status", "", "未查看");//对各节点添加数据
+                            Component.XmlHelper.Insert(path, "/anypush/ProgramList/case[@name=" + nameLiteral(bangumi) + "]/update/episode[@id=" + (id + 1) + "]", "name", "", filter1s[i - 1 + firstposi]);
+                            Component.XmlHelper.Insert(path, "/anypush/ProgramList/case[@name=" + nameLiteral(bangumi) + "]/update/episode[@id=" + (id + 1) + "]", "link", "", urlprefix.InnerText + filter2s[(i - 1 + Convert.ToInt32(pos[1]))] + urlsuffix.InnerText);//添加址前缀
+                            Component.XmlHelper.Insert(path, "/anypush/ProgramList/case[@name=" + nameLiteral(bangumi) + "]/update/episode[@id=" + (id + 1) + "]", "date", "", datetem);
                         }
                         // Titles already stored are skipped before this point, so only episodes
                         // that are really new are counted.
@@ -262,7 +271,7 @@ namespace RssAutoDownloader.CoreClass
             string path = "XmlDocument\\" + xmlname + ".xml";
             XmlDocument doc1 = new XmlDocument();
             doc1.Load(path);
-            XmlNodeList list = doc1.SelectNodes("/anypush/ProgramList/case[@name='" + bangumi + "']/update/episode/@id");
+            XmlNodeList list = doc1.SelectNodes("/anypush/ProgramList/case[@name=" + nameLiteral(bangumi) + "]/update/episode/@id");
             foreach (XmlNode node in list)//提取id的最大值，
             {
                 if (Convert.ToInt32(node.InnerText) > retvalue)
