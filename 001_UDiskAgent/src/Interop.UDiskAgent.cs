@@ -127,12 +127,12 @@ namespace UDiskAgent
     }
 
     /// <summary>
-    /// Dual interface (flags 4160); members are matched by DispId, so the order and DispId values
+    /// Dual interface; members are matched by DispId, so the order and DispId values
     /// must stay as the component's type library defines them.
     /// </summary>
     [System.Runtime.InteropServices.ComImport]
     [System.Runtime.InteropServices.Guid("9276917D-9181-4AEA-A5A3-826C596A8083")]
-    [System.Runtime.InteropServices.TypeLibType((short)4160)]
+    [System.Runtime.InteropServices.TypeLibType(System.Runtime.InteropServices.TypeLibTypeFlags.FDual | System.Runtime.InteropServices.TypeLibTypeFlags.FDispatchable)]
     public interface IUDiskAgentObj
     {
         /// <summary>
@@ -181,13 +181,13 @@ namespace UDiskAgent
     }
 
     /// <summary>
-    /// Pure dispinterface (InterfaceType 2): the component raises events by DispId through
+    /// Pure dispinterface: the component raises events by DispId through
     /// IDispatch, so renaming methods is harmless but changing DispIds breaks delivery.
     /// </summary>
     [System.Runtime.InteropServices.ComImport]
     [System.Runtime.InteropServices.Guid("CF99E89D-B87D-44AE-8D1B-15B4B517D13B")]
-    [System.Runtime.InteropServices.TypeLibType((short)4096)]
-    [System.Runtime.InteropServices.InterfaceType((short)2)]
+    [System.Runtime.InteropServices.TypeLibType(System.Runtime.InteropServices.TypeLibTypeFlags.FDispatchable)]
+    [System.Runtime.InteropServices.InterfaceType(System.Runtime.InteropServices.ComInterfaceType.InterfaceIsIDispatch)]
     public interface IUDiskAgentObjEvents
     {
         /// <summary>

@@ -10,8 +10,8 @@ namespace UDiskAgent
     /// ComImport attribute and the member signatures must match the registered type library
     /// exactly.
     /// </summary>
-    [Guid("58C094A4-645C-4CB3-B4AB-FEAEF6C84D7A"), ComSourceInterfaces("UDiskAgent.IUDiskAgentObjEvents\0\0"), TypeLibType((short) 34)]
-    [ClassInterface((short) 0)]
+    [Guid("58C094A4-645C-4CB3-B4AB-FEAEF6C84D7A"), ComSourceInterfaces("UDiskAgent.IUDiskAgentObjEvents\0\0"), TypeLibType(TypeLibTypeFlags.FCanCreate | TypeLibTypeFlags.FControl)]
+    [ClassInterface(ClassInterfaceType.None)]
     [ComImport]
     public class UDiskAgentObjClass : IUDiskAgentObj, UDiskAgentObj, IUDiskAgentObjEvents_Event
     {
@@ -35,7 +35,7 @@ namespace UDiskAgent
         /// only the address, description and referrer.
         /// </summary>
         [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
-        [DispId(0xe5)]
+        [DispId(229)]
         public virtual extern bool AddDownTask([In] [MarshalAs(UnmanagedType.BStr)] string Url, [In] [MarshalAs(UnmanagedType.BStr)] string Comments, [In] [MarshalAs(UnmanagedType.BStr)] string Referer, [In, Optional, DefaultParameterValue("")] [MarshalAs(UnmanagedType.BStr)] string FileName, [In, Optional, DefaultParameterValue("")] [MarshalAs(UnmanagedType.BStr)] string FileHash, [In, Optional, DefaultParameterValue("")] [MarshalAs(UnmanagedType.BStr)] string Cookie, [In, Optional, DefaultParameterValue(0L)] long FileSize);
         /// <summary>
         /// UrlList is marshalled as a VARIANT, so the component decides which list shapes it
@@ -48,7 +48,7 @@ namespace UDiskAgent
         /// Same operation as DownAllLink, but the whole list travels as one BSTR.
         /// </summary>
         [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
-        [DispId(0xe7)]
+        [DispId(231)]
         public virtual extern void DownAllLink2([In] [MarshalAs(UnmanagedType.BStr)] string UrlList);
         public virtual extern event IUDiskAgentObjEvents_OnActivateEventHandler OnActivate;
         public virtual extern event IUDiskAgentObjEvents_OnClickEventHandler OnClick;
