@@ -31,22 +31,22 @@ namespace UDiskAgent {
             // Interface ID of the event interface whose connection point is requested from the
             // container.
             System.Guid g = new System.Guid(new byte[] {
-                        (byte)157,
-                        (byte)232,
-                        (byte)153,
-                        (byte)207,
-                        (byte)125,
-                        (byte)184,
-                        (byte)174,
-                        (byte)68,
-                        (byte)141,
-                        (byte)27,
-                        (byte)21,
-                        (byte)180,
-                        (byte)181,
-                        (byte)23,
-                        (byte)209,
-                        (byte)59});
+                        157,
+                        232,
+                        153,
+                        207,
+                        125,
+                        184,
+                        174,
+                        68,
+                        141,
+                        27,
+                        21,
+                        180,
+                        181,
+                        23,
+                        209,
+                        59});
             // On a failing HRESULT this throws, so m_ConnectionPoint stays null and the next add
             // tries again.
             this.m_ConnectionPointContainer.FindConnectionPoint(ref g, out tp);
