@@ -48,8 +48,7 @@ namespace RssAutoDownloader.Component
             string[] value = new string[nodeCount];
             for (int i = 0; i < nodeCount; i++)
             {
-                string strTemp = attribute.Equals("") ? xNode[i].InnerText : xNode[i].Attributes[attribute].Value;
-                value[i] = strTemp;
+                value[i] = attribute.Equals("") ? xNode[i].InnerText : xNode[i].Attributes[attribute].Value;
             }
             return value;
         }
