@@ -93,12 +93,12 @@ namespace RssAutoDownloader.CoreClass
                     string encoding = Component.GetWebPageSourceNormal.getEncoding(nextpages[0] + "1" + nextpages[1]);
                     code = Component.GetWebPageSourceNormal.getCode(nextpages[0] + "1" + nextpages[1],encoding);
                     XmlNode pagenumberfilter= setuptem.SelectSingleNode("/anypush/ProgramList/case[@name=" + nameLiteral(bangumi) + "]/filter4");
-                    Double testint;
+                    Double testnumber;
                     Int32 pages;
                     // filter4 gives the page count. It can be a number, empty (one page), or a
                     // filter whose last match is taken as the count. A numeric value with a
                     // fraction makes Convert.ToInt32 throw here, outside any try.
-                    if (Double.TryParse(pagenumberfilter.InnerText, out testint))
+                    if (Double.TryParse(pagenumberfilter.InnerText, out testnumber))
                     {
                         pages = Convert.ToInt32(pagenumberfilter.InnerText);
                     }
